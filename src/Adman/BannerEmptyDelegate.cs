@@ -1,0 +1,7 @@
+namespace Adman
+{
+	/// <summary>
+	/// Callback with no parameters and no return value.
+	/// </summary>
+	public delegate void BannerEmptyDelegate ();
+}

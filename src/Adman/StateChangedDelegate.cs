@@ -1,0 +1,8 @@
+namespace Adman
+{
+	/// <summary>
+	/// Callback receiving an AdmanState value.
+	/// </summary>
+	public delegate void StateChangedDelegate (AdmanState state);
+	
+}
