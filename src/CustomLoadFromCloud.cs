@@ -2,6 +2,8 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
+using BraroLia.LANRIDORShop;
+using ShopManager = BraroLia.LANRIDORShop.ItemsShop.LANRIDORItemsShop;
 
 public class CustomLoadFromCloud : MonoBehaviour {
     [SerializeField]
@@ -55,6 +57,10 @@ public class CustomLoadFromCloud : MonoBehaviour {
 	        var shoppingItems = LANRIDORCloud.ReadSheet<ItemInfo>(bookId, "shop_crowbars");
 
 	        ShopManager.Instance.LoadInfoFromCloud(shoppingItems);
+
+	        LANRIDORShopBalance.Instance.InitSkillsBalnce(LANRIDORCloud.ReadTable<int>(bookId, "skills"));
+	        LANRIDORShopBalance.Instance.InitCharactersBalnce(LANRIDORCloud.ReadTable<int>(bookId, "characters"));
+	        LANRIDOREventManager.TriggerEvent(LANRIDOREvent.CLOUD_LOADED);
         }
         else
         {

@@ -103,8 +103,8 @@ public class GameController : MonoBehaviour {
 				}
 			}
 
-			// A part on the work table with nothing reachable along the ray is never picked.
-			if(closestItem.myLastPlace.placeType == ItemPlaceType.onWorkTable && ch ==false){
+			// A part in the car with nothing reachable along the ray is never picked.
+			if(closestItem.myLastPlace.placeType == ItemPlace.PlaceType.InsideCar && ch ==false){
 				closestItem = null;
 				return;
 			}
@@ -132,9 +132,9 @@ public class GameController : MonoBehaviour {
 				hood = (itemSpecial)closestItem;
 			}
 
-			// Parts on the work table can't be picked while the hood is closed. hood must already
+			// Parts in the car can't be picked while the hood is closed. hood must already
 			// be set, or this throws.
-			if(hood.isOpen == false && !hoodTaped && closestItem.myLastPlace.placeType == ItemPlaceType.onWorkTable){
+			if(hood.isOpen == false && !hoodTaped && closestItem.myLastPlace.placeType == ItemPlace.PlaceType.InsideCar){
 				closestItem  = null;
 			}
 		}
@@ -218,15 +218,15 @@ public class GameController : MonoBehaviour {
 		ItemPlacesController.Instance.ClearAllPlacesAuras ();
 		AllColors.Instance.RemoveAura(closestItem, Colorizator.AuraType.detailFitsInstrument);
 
-		// A tool takes effect only on an unblocked work-table part of the same instrument type;
+		// A tool takes effect only on an unblocked part in the car of the same instrument type;
 		// otherwise it is simply put down.
-		if (instrumentInHands && closestItem && !hoodTaped && closestItem.myLastPlace.placeType == ItemPlaceType.onWorkTable 
+		if (instrumentInHands && closestItem && !hoodTaped && closestItem.myLastPlace.placeType == ItemPlace.PlaceType.InsideCar 
 			&& closestItem.instrumentType == itemInHands.instrumentType && !HighLightBlockers(closestItem)) {
 
 			isWorkingWithInstrument = true;
 			WorkingWithInstrument.Instance.StartWorking ((Instrument)itemInHands,closestItem.isConnected); 
 		} else {
-			if(instrumentInHands && closestItem && !hoodTaped && closestItem.myLastPlace.placeType == ItemPlaceType.onWorkTable 
+			if(instrumentInHands && closestItem && !hoodTaped && closestItem.myLastPlace.placeType == ItemPlace.PlaceType.InsideCar 
 				&& closestItem.instrumentType != itemInHands.instrumentType){
 				wrongInstrumentWarning.SetActive(true);
 				for(int i = 0; i < allInstruments.Length ; i ++){
@@ -243,7 +243,7 @@ public class GameController : MonoBehaviour {
 			itemInHands.myLastPlace = ItemPlacesController.Instance.whereItemWillBeDropped;
 			itemInHands.myLastPlace.item = itemInHands;
 			itemInHands.ReleaseItem ();
-			if (itemInHands.myLastPlace.placeType == ItemPlaceType.onWorkTable) {
+			if (itemInHands.myLastPlace.placeType == ItemPlace.PlaceType.InsideCar) {
 				AwardsManager.Instance.FinishWorkWithItem(itemInHands, AwardType.part_placed);
 			} else {
 				AwardsManager.Instance.FinishWorkWithItem(itemInHands, AwardType.part_taken);

@@ -34,8 +34,8 @@ public class WinPanel : MonoBehaviour {
 			textHeader.text = "Out of time";
 
 		for (int i = 0; i < MissionController.Instance.goodItems.Count; i++) {
-			// Counts good items whose last place has the normal place type.
-			if (MissionController.Instance.goodItems [i].myLastPlace.placeType == ItemPlaceType.normal)
+			// Counts good items whose last place is in the car.
+			if (MissionController.Instance.goodItems [i].myLastPlace.placeType == ItemPlace.PlaceType.InsideCar)
 				partsPlaced++;
 		}
 

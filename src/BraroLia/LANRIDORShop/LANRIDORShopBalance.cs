@@ -59,6 +59,11 @@ namespace BraroLia.LANRIDORShop
 
 		public CharacterSkill GetCharacterSkill(string characterName, string skillName)
         {
+            foreach (var character in characters)
+            {
+                if (character.name == characterName)
+                    return character.skills.Find(skill => skill.skillName == skillName);
+            }
             return null;
         }
 
@@ -82,8 +87,8 @@ namespace BraroLia.LANRIDORShop
         }
 
         /// <summary>
-        /// Reads values[level], one entry past what GetSkillValue uses for the same level. With
-        /// values [5,8], level 1 gives 8 and level 2 gives 0.
+        /// Reads costs[level], the price of the level after it. With costs [5,8], level 1 gives 8
+        /// and level 2 gives 0.
         /// </summary>
         public int GetSkillCost(string skillName, int level)
         {
@@ -91,7 +96,7 @@ namespace BraroLia.LANRIDORShop
 			{
 				if (item.name == skillName)
 				{
-					return level >= item.values.Count ? 0 : item.values[level];
+					return level >= item.costs.Count ? 0 : item.costs[level];
 				}
 			}
 			return 0;

@@ -50,6 +50,15 @@ namespace BraroLia.LANRIDORShop.ItemsShop
 
 	public class LANRIDORItemsShop : MonoBehaviour
 	{
+		static LANRIDORItemsShop _instance;
+		public static LANRIDORItemsShop Instance {
+			get {
+				if (_instance == null)
+					_instance = FindObjectOfType<LANRIDORItemsShop> ();
+				return _instance;
+			}
+		}
+
 		public string sheetName;
 
 		private ItemBalance[] itemsFromCloud;
@@ -84,6 +93,18 @@ namespace BraroLia.LANRIDORShop.ItemsShop
 			}
 
 			itemsFromCloudSerialized = LANRIDORCloud.ReadSheet<ItemBalanceSerialized> (GBNHZinit.cloudAdsIdPubl, this.sheetName);
+			FillSlots ();
+		}
+
+		/// <summary>
+		/// Fills the slots from the rows that the cloud loader hands on.
+		/// </summary>
+		public void LoadInfoFromCloud (CustomLoadFromCloud.ItemInfo[] rows) {
+			itemsFromCloudSerialized = Array.ConvertAll (rows, row => new ItemBalanceSerialized { name = row.name, cost = row.cost, worktime = row.worktime });
+			FillSlots ();
+		}
+
+		void FillSlots () {
 			itemsFromCloud = new ItemBalance [itemsFromCloudSerialized.Length];
 			for (int i = 0; i < itemsFromCloud.Length; i++) {
 				itemsFromCloud [i] = new ItemBalance (itemsFromCloudSerialized [i]);
