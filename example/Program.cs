@@ -44,11 +44,11 @@ public class Player
 			break;
 		case "click":
 			Button button = Find (string.Join (" ", args))?.GetComponent<Button> ();
-			if (button) { button.onClick.Invoke (); Wait (Step); }
+			if (button) { button.onClick.Invoke (); Wait (0.1f); }
 			else Console.WriteLine ("No button named " + string.Join (" ", args));
 			break;
 		case "wait": Wait (float.Parse (args[0], CultureInfo.InvariantCulture)); break;
-		case "scene": SceneManager.LoadScene (int.Parse (args[0])); Wait (Step); break;
+		case "scene": SceneManager.LoadScene (int.Parse (args[0])); Wait (0.1f); break;
 		case "show":
 			foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text> ())
 				if (text.enabled && text.text != "") Console.WriteLine (text.name + ": " + text.text);

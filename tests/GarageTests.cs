@@ -80,6 +80,8 @@ public class GarageTests : Harness
 		Assert.False (HasAura ("Table1", Colorizator.AuraType.possibleDetailPlace));
 		Run ("move PlaceD", "release");
 		Assert.Equal ("PlaceA", partA.myLastPlace.name);
+		Run ("drag PartA Table1");
+		Assert.Equal ("Table2", partA.myLastPlace.name);
 		Run ("drag PartA Table4");
 		Assert.Equal ("Table4", partA.myLastPlace.name);
 		Assert.Same (partA, Find<ItemPlace> ("Table4").item);

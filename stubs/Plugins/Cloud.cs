@@ -13,10 +13,11 @@ public static class LANRIDORCloud
 	/// <summary>Where the books lie; by default the Data folder shipped beside the game.</summary>
 	public static string folder = Path.Combine (AppContext.BaseDirectory, "Data");
 
-	/// <summary>Tells onLoad whether the book is there.</summary>
+	/// <summary>Tells onLoad, with the next frame, whether the book is there.</summary>
 	public static void FetchBook (string bookId, Action<string, bool> onLoad)
 	{
-		onLoad (bookId, Directory.Exists (Path.Combine (folder, bookId)));
+		bool there = Directory.Exists (Path.Combine (folder, bookId));
+		UnityEngine.Engine.Later (() => onLoad (bookId, there));
 	}
 
 	/// <summary>One T a row, each column set into T's public field of that name; null where the sheet is missing.</summary>

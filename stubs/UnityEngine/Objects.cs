@@ -184,6 +184,10 @@ namespace UnityEngine
 		internal static List<GameObject> objects = new List<GameObject> ();
 		internal static List<Object> destroyQueue = new List<Object> ();
 		static bool building, inFrame;
+		static readonly List<Action> later = new List<Action> ();
+
+		/// <summary>For the stand-ins of outside services: the answer comes with the next frame.</summary>
+		internal static void Later (Action answer) { later.Add (answer); }
 
 		/// <summary>Objects made inside build get Awake and OnEnable once all their fields are set.</summary>
 		public static void Build (Action build)
@@ -200,6 +204,9 @@ namespace UnityEngine
 			inFrame = true;
 			Time.Advance (seconds);
 			Input.BeginFrame ();
+			Action[] answers = later.ToArray ();
+			later.Clear ();
+			foreach (Action answer in answers) answer ();
 			MonoBehaviour[] all = Behaviours ();
 			foreach (MonoBehaviour b in all)
 				if (!b.started && !b.destroyed && b.isActiveAndEnabled) { b.started = true; b.Send ("Start"); }
@@ -230,6 +237,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in objects.Where (go => go.transform.parent == null).ToArray ()) DestroyNow (go);
 			destroyQueue.Clear ();
+			later.Clear ();
 		}
 
 		static MonoBehaviour[] Behaviours () { return objects.SelectMany (go => go.components).OfType<MonoBehaviour> ().ToArray (); }
