@@ -163,7 +163,7 @@ public static class Scenes
 		placeB.partsItTakes.Add (partB);
 		placeC.partsItTakes.AddRange (new[] { corrupted, goodPart });
 		placeD.partsItTakes.Add (partD);
-		Tool ("Wrench", wrenchPlace, 1, 3);
+		Tool ("Wrench", wrenchPlace, 1, 3).shopSheetName = "shop_crowbars";
 		Tool ("Screwdriver", screwdriverPlace, 2, 2);
 
 		ItemPlacesController places = Make<ItemPlacesController> ("ItemPlacesController");

@@ -15,7 +15,7 @@ public class Instrument : Item {
 	public Characteristic characteristic = new Characteristic();
 	public string textReleasing, textFixating;
 	public AudioClip soundsWork;
-	public string shopSheetName = "shop_crowbars";
+	public string shopSheetName = "";
 
 	void Start () {
 		workTime = PlayerPrefs.GetFloat (shopSheetName + "_worktime", workTime);

@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// A part, a tool or the hood that the player handles. Once released it moves to myLastPlace over
-/// the next frames.
+/// the next frames, until it is there.
 /// </summary>
 public class Item : MonoBehaviour {
 
@@ -24,7 +24,12 @@ public class Item : MonoBehaviour {
 	}
 
 	void Update () {
-		if (isMovingToPlace)
+		if (isMovingToPlace) {
 			transform.position = Vector3.Lerp (transform.position, myLastPlace.transform.position, Time.deltaTime * 10);
+			if ((transform.position - myLastPlace.transform.position).sqrMagnitude < 0.01f) {
+				transform.position = myLastPlace.transform.position;
+				isMovingToPlace = false;
+			}
+		}
 	}
 }

@@ -102,6 +102,7 @@ public class MenuTests : Harness
 		PlayerPrefs.SetInt ("shop_trains_selected", 1);
 		Run ("click Play");
 		Assert.Equal (2.5f, Find<Instrument> ("Wrench").workTime);
+		Assert.Equal (2, Find<Instrument> ("Screwdriver").workTime);
 		Assert.NotNull (GameObject.Find ("Sedan"));
 		Assert.Null (GameObject.Find ("Hatchback"));
 		Run ("click Menu", "click Slot1Select");

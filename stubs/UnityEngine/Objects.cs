@@ -260,11 +260,16 @@ namespace UnityEngine
 		{
 			if (building) return;
 			foreach (GameObject child in Hierarchy (go).ToArray ())
-				if (child == go || child.activeSelf)
+				if (ActiveBelow (child, go))
 					foreach (MonoBehaviour b in child.components.OfType<MonoBehaviour> ().ToArray ()) {
 						if (nowActive) Awaken (b);
 						else if (b.awake && b.enabled) b.Send ("OnDisable");
 					}
+		}
+
+		static bool ActiveBelow (GameObject child, GameObject root)
+		{
+			return child == root || child.activeSelf && ActiveBelow (child.transform.parent.gameObject, root);
 		}
 
 		internal static void DestroyNow (Object obj)
