@@ -36,7 +36,7 @@ public class Player
 		case "move": if (Point (args)) Wait (1); break;
 		case "release": Input.SetMouseButton (false); Wait (0.5f); break;
 		case "drag":
-			if (args.Length == 2 && Point (args.Take (1).ToArray ()) && Find (args[1])) {
+			if (args.Length == 2 && Find (args[0]) && Find (args[1])) {
 				Run ("press " + args[0]);
 				Run ("move " + args[1]);
 				Run ("release");

@@ -54,7 +54,16 @@ namespace UnityEngine
 			Engine.objects.Add (this);
 		}
 
-		void Attach (Component c) { c.gameObject = this; components.Add (c); }
+		internal void Attach (Component c) { c.gameObject = this; components.Add (c); }
+
+		/// <summary>Puts a Transform of another kind (a RectTransform) in place of the one it has.</summary>
+		internal void UseTransform (Transform tr)
+		{
+			components.Remove (transform);
+			transform = tr;
+			tr.gameObject = this;
+			components.Insert (0, tr);
+		}
 
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
@@ -70,8 +79,8 @@ namespace UnityEngine
 		public T AddComponent<T> () where T : Component, new()
 		{
 			T c = new T ();
-			if (c is Transform tr) { tr.position = transform.position; components.Remove (transform); transform = tr; }
-			Attach (c);
+			if (c is Transform tr) { tr.position = transform.position; UseTransform (tr); }
+			else Attach (c);
 			if (c is MonoBehaviour b && activeInHierarchy) Engine.Awaken (b);
 			return c;
 		}
@@ -328,13 +337,8 @@ namespace UnityEngine
 			foreach (Component c in source.components) {
 				Component cc;
 				if (c is Transform) {
-					if (c.GetType () != typeof (Transform)) {
-						copy.components.Remove (copy.transform);
-						cc = (Component)Activator.CreateInstance (c.GetType ());
-						copy.transform = (Transform)cc;
-						cc.gameObject = copy;
-						copy.components.Insert (0, cc);
-					} else cc = copy.transform;
+					if (c.GetType () != typeof (Transform)) copy.UseTransform ((Transform)Activator.CreateInstance (c.GetType ()));
+					cc = copy.transform;
 					Transform from = (Transform)c, to = (Transform)cc;
 					if (parent != null) to.SetParent (parent, false);
 					to.localPosition = parent == null ? from.position : from.localPosition;
@@ -342,8 +346,7 @@ namespace UnityEngine
 					to.localScale = parent == null ? from.lossyScale : from.localScale;
 				} else {
 					cc = (Component)Activator.CreateInstance (c.GetType ());
-					cc.gameObject = copy;
-					copy.components.Add (cc);
+					copy.Attach (cc);
 					if (c is Behaviour b) ((Behaviour)cc).enabled = b.enabled;
 				}
 				map[c] = cc;
