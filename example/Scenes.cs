@@ -1,6 +1,7 @@
 // Plays Unity's part: builds the scenes that the game loads by index, in code, with the values an
 // inspector would hold. Art is blank placeholders. 0: the menu, 1: the garage, 2: the garage with the tutorial.
 using System;
+using System.Linq;
 using System.Reflection;
 using BraroLia.LANRIDORShop.ItemsShop;
 using UnityEngine;
@@ -49,26 +50,40 @@ public static class Scenes
 		Make<LANRIDORVariables> ("Variables");
 		Localized ("Money", null).TextKey = "%MONEY%";
 
-		LANRIDORItemsShop shop = Make<LANRIDORItemsShop> ("ItemsShop");
-		shop.sheetName = "shop_crowbars";
-		shop.buttonPrev = Button ("Prev", shop.PrevPage).gameObject;
-		shop.buttonNext = Button ("Next", shop.NextPage).gameObject;
-		shop.items = new LANRIDORItemSlot[shop.slotCountTotal];
-		for (int i = 0; i < shop.items.Length; i++) {
-			LANRIDORItemSlot slot = Make<LANRIDORItemSlot> ("Slot" + (i + 1), default, shop.transform);
-			slot.titleText = Localized ("Slot" + (i + 1) + "Title", slot.transform);
-			slot.costText = Localized ("Slot" + (i + 1) + "Cost", slot.transform);
-			slot.descriptionText = Localized ("Slot" + (i + 1) + "Description", slot.transform);
-			slot.buttonBuyItem = Button ("Slot" + (i + 1) + "Buy", slot.BuyItem, slot.transform).gameObject;
-			slot.buttonSelectItem = Button ("Slot" + (i + 1) + "Select", slot.SelectItem, slot.transform).gameObject;
-			slot.buttonSelectedItem = Label ("Slot" + (i + 1) + "Selected", "Selected", slot.transform).gameObject;
-			shop.items[i] = slot;
-		}
+		// Shop tabs: only the open window is active, so the slots and the cloud loader find its shop.
+		LANRIDORTopPanelHelper tabs = Make<LANRIDORTopPanelHelper> ("ShopTabs");
+		tabs.tabOn = new Sprite { name = "TabOn" };
+		tabs.tabOff = new Sprite { name = "TabOff" };
+		tabs.shopWindows = new[] { Shop ("ItemsShop", "shop_crowbars", 6, ""), Shop ("CarsShop", "shop_trains", 3, "Car") };
+		tabs.shopTabs = new[] { Button ("ToolsTab", () => tabs.SetTab (0)), Button ("CarsTab", () => tabs.SetTab (1)) }.Select (tab => tab.gameObject.AddComponent<Image> ()).ToArray ();
 
 		CustomLoadFromCloud loader = Make<CustomLoadFromCloud> ("CloudLoader");
 		SetPrivate (loader, "loadingPanel", Label ("LoadingPanel", "Loading...").gameObject);
 		SetPrivate (loader, "bookId", GBNHZinit.cloudAdsIdPubl);
 		Button ("Play", () => SceneManager.LoadScene (1));
+	}
+
+	/// <summary>A shop window on the sheet with one slot a row; its names start with the prefix.</summary>
+	static GameObject Shop (string name, string sheet, int slots, string prefix)
+	{
+		LANRIDORItemsShop shop = Make<LANRIDORItemsShop> (name);
+		shop.sheetName = sheet;
+		shop.slotCountTotal = slots;
+		shop.buttonPrev = Button (prefix + "Prev", shop.PrevPage, shop.transform).gameObject;
+		shop.buttonNext = Button (prefix + "Next", shop.NextPage, shop.transform).gameObject;
+		shop.items = new LANRIDORItemSlot[slots];
+		for (int i = 0; i < slots; i++) {
+			string slotName = prefix + "Slot" + (i + 1);
+			LANRIDORItemSlot slot = Make<LANRIDORItemSlot> (slotName, default, shop.transform);
+			slot.titleText = Localized (slotName + "Title", slot.transform);
+			slot.costText = Localized (slotName + "Cost", slot.transform);
+			slot.descriptionText = Localized (slotName + "Description", slot.transform);
+			slot.buttonBuyItem = Button (slotName + "Buy", slot.BuyItem, slot.transform).gameObject;
+			slot.buttonSelectItem = Button (slotName + "Select", slot.SelectItem, slot.transform).gameObject;
+			slot.buttonSelectedItem = Label (slotName + "Selected", "Selected", slot.transform).gameObject;
+			shop.items[i] = slot;
+		}
+		return shop.gameObject;
 	}
 
 	static LANRIDORTextLocalizator Localized (string name, Transform parent)

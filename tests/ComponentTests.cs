@@ -63,18 +63,11 @@ public class ComponentTests : Harness
 	[Fact]
 	public void ShopTabsShowOneWindow ()
 	{
-		Sprite on = new Sprite (), off = new Sprite ();
-		var tabs = Host<LANRIDORTopPanelHelper> (helper => {
-			helper.tabOn = on;
-			helper.tabOff = off;
-			helper.shopTabs = new[] { new GameObject ("Tab0").AddComponent<Image> (), new GameObject ("Tab1").AddComponent<Image> () };
-			helper.shopWindows = new[] { new GameObject ("Window0"), new GameObject ("Window1") };
-		});
-		Player.Wait (Player.Step);
-		Assert.Equal (new[] { on, off }, tabs.shopTabs.Select (tab => tab.sprite));
+		var tabs = Find<LANRIDORTopPanelHelper> ("ShopTabs");
+		Assert.Equal (new[] { tabs.tabOn, tabs.tabOff }, tabs.shopTabs.Select (tab => tab.sprite));
 		Assert.Equal (new[] { true, false }, tabs.shopWindows.Select (window => window.activeSelf));
-		tabs.SetTab (1);
-		Assert.Equal (new[] { off, on }, tabs.shopTabs.Select (tab => tab.sprite));
+		Run ("click CarsTab");
+		Assert.Equal (new[] { tabs.tabOff, tabs.tabOn }, tabs.shopTabs.Select (tab => tab.sprite));
 		Assert.Equal (new[] { false, true }, tabs.shopWindows.Select (window => window.activeSelf));
 	}
 

@@ -85,13 +85,11 @@ public class MenuTests : Harness
 	[Fact]
 	public void BuyingPaysOrIsRefusedAndSelectingSetsToolAndCar ()
 	{
-		PlayerPrefs.SetFloat ("%MONEY%", 150);
-		Assert.True (Fired (LANRIDOREvent.NO_MONEY, () => Run ("click Slot3Buy")));
-		Assert.Equal (150, Money);
+		PlayerPrefs.SetFloat ("%MONEY%", 400);
 		Assert.NotNull (GameObject.Find ("Slot1Selected"));
 		Run ("click Slot2Buy");
-		Assert.Equal (50, Money);
-		Assert.Equal ("50", Shown ("Money"));
+		Assert.Equal (300, Money);
+		Assert.Equal ("300", Shown ("Money"));
 		Assert.Equal (1, PlayerPrefs.GetInt ("HAS Wrench"));
 		Assert.Null (GameObject.Find ("Slot2Buy"));
 		Assert.NotNull (GameObject.Find ("Slot2Selected"));
@@ -99,12 +97,14 @@ public class MenuTests : Harness
 		Assert.Contains ("Ad placement: buyitem", Log);
 		Assert.Contains ("Analytics event: Buy Item = Wrench", Log);
 
-		PlayerPrefs.SetInt ("shop_trains_selected", 1);
-		Run ("click Play");
+		Run ("click CarsTab");
+		Assert.True (Fired (LANRIDOREvent.NO_MONEY, () => Run ("click CarSlot3Buy")));
+		Assert.Equal (300, Money);
+		Run ("click CarSlot2Buy", "click Play");
+		Assert.Equal (0, Money);
 		Assert.Equal (2.5f, Find<Instrument> ("Wrench").workTime);
 		Assert.Equal (2, Find<Instrument> ("Screwdriver").workTime);
-		Assert.NotNull (GameObject.Find ("Sedan"));
-		Assert.Null (GameObject.Find ("Hatchback"));
+		Assert.Equal (new[] { false, true, false }, Find<CarSelector> ("CarSelector").carBodies.Select (body => body.activeSelf));
 		Run ("click Menu", "click Slot1Select");
 		Assert.Equal (3, PlayerPrefs.GetFloat ("shop_crowbars_worktime"));
 		Assert.Equal (0, PlayerPrefs.GetInt ("shop_crowbars_selected"));
