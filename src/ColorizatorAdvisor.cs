@@ -101,7 +101,7 @@ public class ColorizatorAdvisor : MonoBehaviour {
                 for (int j = 0; j < MissionController.Instance.detailsLayers[currentLevelIndex].details.Count; j++)
                 {
                     Item detail = MissionController.Instance.detailsLayers[currentLevelIndex].details[j];
-                    if (detail.myLastPlace.placeType == ItemPlace.PlaceType.InsideCar)
+                    if (detail && detail.myLastPlace.placeType == ItemPlace.PlaceType.InsideCar)
                     {
                         focusedItems.Add(detail);
                     }
@@ -132,7 +132,7 @@ public class ColorizatorAdvisor : MonoBehaviour {
                 for (int j = 0; j < MissionController.Instance.detailsLayers[currentLevelIndex].details.Count; j++)
                 {
                     Item detail = MissionController.Instance.detailsLayers[currentLevelIndex].details[j];
-                    if (detail.myLastPlace.placeType == ItemPlace.PlaceType.OnTable)
+                    if (detail && detail.myLastPlace.placeType == ItemPlace.PlaceType.OnTable)
                     {
                         focusedItems.Add(detail);
                     }

@@ -207,8 +207,8 @@ public class GameController : MonoBehaviour {
 		RaycastHit hit;
 		// The held item only follows the cursor along x; y and z stay at the plane's start
 		// position.
-		Physics.Raycast (ray, out hit, 100, raycastPlaneOnly);
-		targetPosition = new Vector3 (hit.point.x, targetPosition.y, targetPosition.z);
+		if (Physics.Raycast (ray, out hit, 100, raycastPlaneOnly))
+			targetPosition = new Vector3 (hit.point.x, targetPosition.y, targetPosition.z);
 		itemInHands.transform.position = Vector3.Lerp (itemInHands.transform.position, targetPosition, Time.deltaTime * 5);
 		
 		ItemPlacesController.Instance.FindClosestPlaceToReleaseItem (itemInHands);
@@ -217,6 +217,8 @@ public class GameController : MonoBehaviour {
 	void ReleaseItemInHands(){
 		ItemPlacesController.Instance.ClearAllPlacesAuras ();
 		AllColors.Instance.RemoveAura(closestItem, Colorizator.AuraType.detailFitsInstrument);
+		AllColors.Instance.RemoveAura(closestItem, Colorizator.AuraType.wrongInstrument);
+		itemUnderInstrument = null;
 
 		// A tool takes effect only on an unblocked part in the car of the same instrument type;
 		// otherwise it is simply put down.

@@ -45,9 +45,10 @@ public class SimpleSwipe : MonoBehaviour {
 			}
 
 			if(Input.GetMouseButtonUp(0)){
-				// Releasing the button disables the component, so callers must re-enable it for
-				// the next swipe.
+				// Releasing the button stops sampling and disables the component, so callers must
+				// re-enable it for the next swipe.
 				isOn=false;
+				b=false;
 				dy = 0;
 				dx = 0;
 			}

@@ -35,7 +35,8 @@ public class TextStyle : MonoBehaviour {
 		text.fontSize = style.textSize;
 		text.color = style.textColor;
 		
-		shadow = GetComponent<Shadow>();
+		// An Outline is a Shadow too, so only a component of type Shadow itself counts here.
+		shadow = System.Array.Find(GetComponents<Shadow>(), s => s.GetType() == typeof(Shadow));
 		if(style.useShadow){
 			if(shadow == null)
 				shadow = gameObject.AddComponent<Shadow>();	

@@ -58,6 +58,11 @@ public class ComponentTests : Harness
 		Player.Wait (Player.Step);
 		Assert.Equal (40, text.fontSize);
 		Assert.Null (text.GetComponent<Shadow> ());
+		styles[1].useOutline = true;
+		Player.Wait (Player.Step);
+		styles[1].useShadow = true;
+		Player.Wait (Player.Step);
+		Assert.Equal (new[] { typeof (Outline), typeof (Shadow) }, text.GetComponents<Shadow> ().Select (effect => effect.GetType ()));
 	}
 
 	[Fact]
@@ -137,6 +142,10 @@ public class ComponentTests : Harness
 		Player.Wait (Player.Step);
 		Assert.False (swipe.isOn);
 		Input.mousePosition = new Vector3 (200, 95);
+		Player.Wait (Player.Step);
+		Assert.Equal (0, swipe.dx);
+		swipe.SetIsOn (true);
+		Input.mousePosition = new Vector3 (250, 95);
 		Player.Wait (Player.Step);
 		Assert.Equal (0, swipe.dx);
 	}

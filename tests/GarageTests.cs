@@ -91,6 +91,7 @@ public class GarageTests : Harness
 	[Fact]
 	public void AdviceAurasFadeInPulseAndFadeOut ()
 	{
+		MissionController.Instance.detailsLayers[0].details.Add (null);
 		OpenHood ();
 		Run ("press PartA", "move Table2");
 		Input.SetMouseButton (false);

@@ -38,9 +38,13 @@ public class MenuTests : Harness
 			File.Copy (sheet, Path.Combine (book, "game", Path.GetFileName (sheet)));
 		File.WriteAllText (Path.Combine (book, "game", "shop_crowbars.csv"), "name,cost,worktime\nCloud wrench,5,1\n");
 		LANRIDORCloud.folder = book;
+		PlayerPrefs.SetInt ("shop_crowbars_selected", 2);
 		var loader = Find<CustomLoadFromCloud> ("CloudLoader");
 		Assert.True (Fired (LANRIDOREvent.CLOUD_LOADED, () => { loader.UpdateData (); Player.Wait (Player.Step); }));
 		Assert.Equal ("Cloud wrench", Shown ("Slot1Title"));
+		Assert.Null (GameObject.Find ("Slot2Title"));
+		Assert.NotNull (GameObject.Find ("Slot1Selected"));
+		Assert.Equal (1, PlayerPrefs.GetFloat ("shop_crowbars_worktime"));
 
 		LANRIDORCloud.folder = Path.Combine (book, "nothing");
 		Assert.False (Fired (LANRIDOREvent.CLOUD_LOADED, () => { loader.UpdateData (); Player.Wait (Player.Step); }));
@@ -123,6 +127,9 @@ public class MenuTests : Harness
 		Run ("click Prev", "click Prev", "click Prev");
 		Assert.Null (GameObject.Find ("Prev"));
 		Assert.NotNull (GameObject.Find ("Slot1Title"));
+		Run ("click Next", "scene 0");
+		Assert.Null (GameObject.Find ("Slot1Title"));
+		Assert.NotNull (GameObject.Find ("Slot4Title"));
 	}
 
 	[Fact]

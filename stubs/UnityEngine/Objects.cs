@@ -86,6 +86,7 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T> () { return components.OfType<T> ().FirstOrDefault (); }
+		public T[] GetComponents<T> () { return components.OfType<T> ().ToArray (); }
 		public T[] GetComponentsInChildren<T> ()
 		{
 			return Engine.Hierarchy (this).Where (go => go.activeInHierarchy).SelectMany (go => go.components).OfType<T> ().ToArray ();
@@ -101,6 +102,7 @@ namespace UnityEngine
 		public Transform transform { get { return gameObject.transform; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public T GetComponent<T> () { return gameObject.GetComponent<T> (); }
+		public T[] GetComponents<T> () { return gameObject.GetComponents<T> (); }
 		public T[] GetComponentsInChildren<T> () { return gameObject.GetComponentsInChildren<T> (); }
 	}
 

@@ -141,9 +141,14 @@ namespace BraroLia.LANRIDORShop.ItemsShop
 				items [i].buttonSelectedItem.SetActive (false);
 			}
 
-			// With no saved selection, slot 0 is treated as selected. The selected item's worktime
-			// is saved under "<sheet>_worktime".
+			// With no saved selection, or one past the sheet's rows, slot 0 is treated as selected;
+			// an empty sheet selects nothing. The selected item's worktime is saved under
+			// "<sheet>_worktime".
 			int index = PlayerPrefs.GetInt (sheetName + "_selected", 0);
+			if (index >= itemsFromCloud.Length)
+				index = 0;
+			if (itemsFromCloud.Length == 0)
+				return;
 			PlayerPrefs.SetFloat(sheetName + "_worktime", itemsFromCloud [index].worktime);
 			items [index].buttonSelectedItem.SetActive (true);
 		}
@@ -165,20 +170,22 @@ namespace BraroLia.LANRIDORShop.ItemsShop
 			buttonNext.SetActive (pageIndex < pagesTotal - 1);
 
 			for (int i = 0; i < slotCountTotal; i++) {
-				// Slots from pageIndex to pageIndex+slotCountOnScene-1 are shown. For example,
-				// pageIndex 2 with 3 on screen shows slots 2, 3 and 4.
-				items [i].gameObject.SetActive (i >= pageIndex && i < pageIndex + slotCountOnScene);
+				// Slots from pageIndex to pageIndex+slotCountOnScene-1 that have a row are shown. For
+				// example, pageIndex 2 with 3 on screen shows slots 2, 3 and 4.
+				items [i].gameObject.SetActive (i < itemsFromCloud.Length && i >= pageIndex && i < pageIndex + slotCountOnScene);
 			}
 			LANRIDOREventManager.TriggerEvent (LANRIDOREvent.UPDATE_GUI);
 		}
 
 		public void PrevPage () {
 			pageIndex = Mathf.Clamp (pageIndex - slideSlotCountToSlide, 0, pagesTotal - 1);
+			PlayerPrefs.SetInt ("itemsShopPageIndex", pageIndex);
 			Show ();
 		}
 
 		public void NextPage () {
 			pageIndex = Mathf.Clamp (pageIndex + slideSlotCountToSlide, 0, pagesTotal - 1);
+			PlayerPrefs.SetInt ("itemsShopPageIndex", pageIndex);
 			Show ();
 		}
 
