@@ -145,10 +145,10 @@ namespace BraroLia.LANRIDORShop.ItemsShop
 			// an empty sheet selects nothing. The selected item's worktime is saved under
 			// "<sheet>_worktime".
 			int index = PlayerPrefs.GetInt (sheetName + "_selected", 0);
-			if (index >= itemsFromCloud.Length)
-				index = 0;
 			if (itemsFromCloud.Length == 0)
 				return;
+			if (index >= itemsFromCloud.Length)
+				index = 0;
 			PlayerPrefs.SetFloat(sheetName + "_worktime", itemsFromCloud [index].worktime);
 			items [index].buttonSelectedItem.SetActive (true);
 		}
