@@ -85,9 +85,9 @@ public class GameController : MonoBehaviour {
 		if (Physics.Raycast (ray, out hit, 1000, detailsOnly)) {
 			closestItem = hit.transform.GetComponent<Item> ();
 			RaycastHit[] hits = Physics.RaycastAll (ray, 10000, detailsOnly);
-			bool ch = false;
+			bool reachableFound = false;
 			int level = ColorizatorAdvisor.Instance.currentLevel ();
-			bool every = ColorizatorAdvisor.Instance.everyPartIsOnTable ();
+			bool everyPartOnTable = ColorizatorAdvisor.Instance.everyPartIsOnTable ();
 			for (int i = 0; i < hits.Length; i++) {
 				Item item = hits[i].transform.GetComponent<Item> ();
 				// A part is reachable if its level index equals the current level or is 0 while
@@ -95,16 +95,16 @@ public class GameController : MonoBehaviour {
 				// table.
 				int itemInd = ColorizatorAdvisor.Instance.getItemLevelIndex (item);
 				//порядок важен !!! Проверка на доступность
-				if((itemInd == level || itemInd == 0) && every == false || level+1 == itemInd && every != false){
+				if((itemInd == level || itemInd == 0) && everyPartOnTable == false || level+1 == itemInd && everyPartOnTable != false){
 					
 					
-					ch = true;
+					reachableFound = true;
 					closestItem = item;
 				}
 			}
 
 			// A part in the car with nothing reachable along the ray is never picked.
-			if(closestItem.myLastPlace.placeType == ItemPlace.PlaceType.InsideCar && ch ==false){
+			if(closestItem.myLastPlace.placeType == ItemPlace.PlaceType.InsideCar && reachableFound ==false){
 				closestItem = null;
 				return;
 			}

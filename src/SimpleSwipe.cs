@@ -14,12 +14,12 @@ public class SimpleSwipe : MonoBehaviour {
 
 	float mouseCurrX,mousePrevX,mouseCurrY,mousePrevY;
 
-	bool b;
+	bool isSampling;
 
-	float dt;
+	float samplingCountdown;
 
-	public void SetIsOn(bool b){
-		isOn = b;
+	public void SetIsOn(bool on){
+		isOn = on;
 		if(!isOn){
 			mouseCurrX = 0;
 			mousePrevX = 0;
@@ -35,8 +35,8 @@ public class SimpleSwipe : MonoBehaviour {
 			if(Input.GetMouseButtonDown(0)){
 				// Large countdown so sampling stays on while the button is held; once it runs
 				// below zero, sampling stops.
-				dt=1000;
-				b=true;
+				samplingCountdown=1000;
+				isSampling=true;
 				dy = 0;
 				mouseCurrX = Input.mousePosition.x;
 				mousePrevX = mouseCurrX;
@@ -48,22 +48,22 @@ public class SimpleSwipe : MonoBehaviour {
 				// Releasing the button stops sampling and disables the component, so callers must
 				// re-enable it for the next swipe.
 				isOn=false;
-				b=false;
+				isSampling=false;
 				dy = 0;
 				dx = 0;
 			}
 
 
-			if(dt<0){
-				dt=0;
-				b=false;
+			if(samplingCountdown<0){
+				samplingCountdown=0;
+				isSampling=false;
 			}else{
 				if(isUnscaledDeltaTime)
-					dt-=Time.unscaledDeltaTime;
+					samplingCountdown-=Time.unscaledDeltaTime;
 				else
-					dt-=Time.deltaTime;
+					samplingCountdown-=Time.deltaTime;
 
-				if(b){
+				if(isSampling){
 					mousePrevX = mouseCurrX;
 					mouseCurrX = Input.mousePosition.x;
 					dx = mouseCurrX - mousePrevX;

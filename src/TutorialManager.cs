@@ -85,8 +85,8 @@ public class TutorialManager : MonoBehaviour {
 		if(!step.targetItem || step.targetItem.myLastPlace == step.whereItShouldBe || 
 			(step.alternateItemPlace && step.targetItem.myLastPlace == step.alternateItemPlace)) {
 			
-				bool releaseComplete = !step.whatMustBeFixated || step.whatMustBeFixated.isConnected;
-				bool fixateComplete = !step.whatMustBeReleased || !step.whatMustBeReleased.isConnected;
+				bool fixateComplete = !step.whatMustBeFixated || step.whatMustBeFixated.isConnected;
+				bool releaseComplete = !step.whatMustBeReleased || !step.whatMustBeReleased.isConnected;
 
 			if(releaseComplete)
 				if(fixateComplete)

@@ -10,18 +10,18 @@ public class SwipePanelLevel : MonoBehaviour {
 	Transform tr;
 
 	Vector3 target;
-	Vector3 targetStart;
+	Vector3 mouseStart;
 	Vector3 posStart;
 	void Awake(){
 		tr = GetComponent<Transform>();	
 	}
 	float px;
 
-	public void SetActiveSwipe(bool b){
-		isOn=b;
+	public void SetActiveSwipe(bool on){
+		isOn=on;
 		if(isOn==false)
 			return;
-		targetStart = Input.mousePosition;
+		mouseStart = Input.mousePosition;
 		posStart = tr.position;
 		px = tr.position.x;
 	}
@@ -31,13 +31,13 @@ public class SwipePanelLevel : MonoBehaviour {
 			return;
 		// Only horizontal mouse travel since SetActiveSwipe moves the panel, added to its start
 		// position.
-		target = posStart + new Vector3((Input.mousePosition - targetStart).x,0,0);
+		target = posStart + new Vector3((Input.mousePosition - mouseStart).x,0,0);
 		px = Mathf.Lerp(px,target.x,Time.deltaTime*speed);
 		tr.position = new Vector3(px,tr.position.y,tr.position.z);
 
 		// Right limit is half the screen width in pixels, so positions are assumed to be
 		// screen-space.
-		int a = Screen.width/2;
+		int rightBorderX = Screen.width/2;
 
 
 
@@ -46,9 +46,9 @@ public class SwipePanelLevel : MonoBehaviour {
 			tr.position = new Vector3(leftBorderX,tr.position.y,tr.position.z);
 			// px is clamped too, otherwise the next Lerp would start from outside the border.
 			px = leftBorderX;
-		}else if(tr.position.x >a){
-			tr.position = new Vector3(a,tr.position.y,tr.position.z);
-			px = a;
+		}else if(tr.position.x >rightBorderX){
+			tr.position = new Vector3(rightBorderX,tr.position.y,tr.position.z);
+			px = rightBorderX;
 		}
 	}
 }
