@@ -51,7 +51,7 @@ public class AllColors : MonoBehaviour
                 {
                     if (auras[i].auraType == auraType)
                     {
-                        GameObject newAura = Instantiate(item.gameObject, auraPosition.transform.position, auraPosition.transform.rotation) as GameObject;
+                        GameObject newAura = Instantiate(item.gameObject, auraPosition.transform.position, auraPosition.transform.rotation);
                         // The clone is not yet parented, so localScale here is its world scale.
                         // SetParent below keeps world transform by default, so the size survives
                         // parenting.

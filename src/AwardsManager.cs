@@ -202,7 +202,7 @@ public class AwardsManager : MonoBehaviour
         // LANRIDORVariables only when that instance exists.
         float moneyCollected = PlayerPrefs.GetFloat("%MONEY%") + awardForThat;
         PlayerPrefs.SetFloat("%MONEY%", moneyCollected);
-        if (!!LANRIDORVariables.Instance)
+        if (LANRIDORVariables.Instance)
         {
             LANRIDORVariables.Instance.SaveVariable("%MONEY%", moneyCollected);
         }

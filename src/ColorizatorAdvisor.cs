@@ -58,8 +58,6 @@ public class ColorizatorAdvisor : MonoBehaviour {
     /// </summary>
     public bool everyPartIsOnTable()
     {
-        bool everyPartIsOnTable = true;
-
         int currentLevelIndex = Mathf.Max(currentLevel(), 0);   //делаем, чтобы если уровень ещё не начали делать (-1), то можно было подсвечивать нулевой
 
         for (int j = 0; j < MissionController.Instance.detailsLayers[currentLevelIndex].details.Count; j++)
@@ -67,12 +65,11 @@ public class ColorizatorAdvisor : MonoBehaviour {
             if (MissionController.Instance.detailsLayers[currentLevelIndex].details[j])
                 if (MissionController.Instance.detailsLayers[currentLevelIndex].details[j].myLastPlace.placeType == ItemPlace.PlaceType.InsideCar)
                 {
-                    everyPartIsOnTable = false;
-                    return everyPartIsOnTable;
+                    return false;
                 }
         }
 
-        return everyPartIsOnTable;
+        return true;
     }
 
     public void FindFocusedItems()

@@ -67,7 +67,7 @@ public class GameController : MonoBehaviour {
 			if (Input.GetMouseButtonUp (0) && itemInHands) {
 				ReleaseItemInHands ();
 			}
-		}else if(isWorkingWithInstrument){
+		}else{
 			// While a tool is working, the held item only bobs up and down and all mouse input is
 			// ignored.
 			itemInHands.transform.position += Vector3.up * Mathf.Sin(Time.time*5f) *Time.deltaTime*.2f;
@@ -95,7 +95,7 @@ public class GameController : MonoBehaviour {
 				// table.
 				int itemInd = ColorizatorAdvisor.Instance.getItemLevelIndex (item);
 				//порядок важен !!! Проверка на доступность
-				if((itemInd == level || itemInd == 0) && everyPartOnTable == false || level+1 == itemInd && everyPartOnTable != false){
+				if((itemInd == level || itemInd == 0) && !everyPartOnTable || level+1 == itemInd && everyPartOnTable){
 					
 					
 					reachableFound = true;
@@ -104,7 +104,7 @@ public class GameController : MonoBehaviour {
 			}
 
 			// A part in the car with nothing reachable along the ray is never picked.
-			if(closestItem.myLastPlace.placeType == ItemPlace.PlaceType.InsideCar && reachableFound ==false){
+			if(closestItem.myLastPlace.placeType == ItemPlace.PlaceType.InsideCar && !reachableFound){
 				closestItem = null;
 				return;
 			}
@@ -165,7 +165,6 @@ public class GameController : MonoBehaviour {
 			} else if(!HighLightBlockers(closestItem)){
 				// A fixed part can't be lifted, so it only gets the connected aura.
 				if(closestItem.isConnected){
-					if(closestItem.isConnected)
 					AllColors.Instance.CreateNewAura(closestItem, Colorizator.AuraType.detailConnected);
 
 				}else{

@@ -25,7 +25,7 @@ namespace BraroLia.LANRIDORShop
             skills = new List<CharacterSkill>();
             name = characterName;
             // Any nonzero onStart means owned from the start; missing "onStart" or "cost" throws.
-            onStart = data["onStart"] == 0 ? false : true;
+            onStart = data["onStart"] != 0;
             cost = data["cost"];
             // Save key for ownership, e.g. "HAS Hero"; an existing value is never overwritten
             // here.
