@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 12 to 15: the small parts, each hosted on the engine stand-in as its scene would hold it.</summary>
+/// <summary>The small parts, each hosted on the engine stand-in as its scene would hold it.</summary>
 public class ComponentTests : Harness
 {
 	static T Host<T> (System.Action<T> inspector = null) where T : MonoBehaviour, new()

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 1 to 7: the garage, played from the menu as a player would.</summary>
+/// <summary>The garage, played from the menu as a player would.</summary>
 public class GarageTests : Harness
 {
 	public GarageTests () { Run ("click Play"); }

@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 8 to 11: the menu, its cloud book and its shops.</summary>
+/// <summary>The menu, its cloud book and its shops.</summary>
 public class MenuTests : Harness
 {
 	static bool Fired (string eventName, Action action)
